@@ -62,7 +62,8 @@ public static class Example
 				Console.WriteLine(rest + " = " + (text != "" ? text : whole != 0 ? whole.ToString() : PlayerPrefs.GetFloat(rest).ToString()));
 				return true;
 			case "load":
-				return Load(rest);
+				Load(rest);
+				return true;
 			case "frame":
 				if (words.Length != 1) return false;
 				break;
@@ -85,7 +86,7 @@ public static class Example
 		return true;
 	}
 
-	public static bool Load(string name)
+	public static void Load(string name)
 	{
 		var objects = new List<GameObject>();
 		var main = new GameObject();
@@ -119,7 +120,7 @@ public static class Example
 				break;
 			default:
 				Console.WriteLine("no scene " + name);
-				return true;
+				return;
 		}
 		Application.requestedLevel = null;
 		sceneName = name;
@@ -128,7 +129,6 @@ public static class Example
 		Console.WriteLine("== " + name + (objects.Count == 0 ? ": no script of this commit is in this level, so it is empty" : ""));
 		if (name == "Match") Console.WriteLine("pass button at " + objects[1].GetComponent<GUITexture>().pixelInset + " (screen pixels, origin bottom-left)");
 		foreach (GameObject o in objects) o.SendMessage("Start");
-		return true;
 	}
 
 	public static void Frame()

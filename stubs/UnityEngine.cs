@@ -90,7 +90,7 @@ namespace UnityEngine
 		public static KeyCode keyDown;
 		public static Touch[] touches = new Touch[0];
 
-		public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == keyDown; }
+		public static bool GetKeyDown(KeyCode key) { return key == keyDown; }
 	}
 
 	public class GUITexture : Component
