@@ -76,8 +76,15 @@ public static class Example
 				Input.keyDown = code;
 				break;
 			case "touch":
-				if (!xy || words.Length != 4 || !Enum.TryParse(words[3], out TouchPhase phase)) return false;
-				Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = phase } };
+				if (!xy || words.Length % 3 != 1) return false;
+				var touches = new Touch[words.Length / 3];
+				for (int i = 0; i < touches.Length; i++)
+				{
+					if (!float.TryParse(words[3 * i + 1], out x) || !float.TryParse(words[3 * i + 2], out y)
+						|| !Enum.TryParse(words[3 * i + 3], out TouchPhase phase)) return false;
+					touches[i] = new Touch { position = new Vector2(x, y), phase = phase };
+				}
+				Input.touches = touches;
 				break;
 			default:
 				return false;

@@ -10,18 +10,19 @@ public class Pass_Script : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+		bool pressed = false;
 		foreach (Touch touch in Input.touches)
 		{
 
-			// Every touch in the frame overwrites the flag, so with several touches the last one
-			// decides it.
+			// A touch ending on the button sets the flag; the frame's other touches don't clear it.
 			if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
 			{
 				
 				sphere.GetComponent<Sphere>().pressiPhonePassButton = true;
+				pressed = true;
 				
 			}
-			else
+			else if (!pressed)
 			{
 				sphere.GetComponent<Sphere>().pressiPhonePassButton = false;
 			}	

@@ -203,8 +203,8 @@ public class JobTests
 	[Fact]
 	public void PassButtonSetsTheBallsFlagOnlyForATouchEndingOnIt()
 	{
-		string output = Play("load Match\ntouch 930 70 Ended\ntouch 930 70 Began\ntouch 930 70 Ended\ntouch 10 70 Ended");
+		string output = Play("load Match\ntouch 930 70 Ended\ntouch 930 70 Began\ntouch 930 70 Ended\ntouch 10 70 Ended\ntouch 930 70 Ended 10 70 Moved");
 		var flags = output.Split('\n').Where(l => l.StartsWith("ball pressiPhonePassButton = ")).Select(l => l.Substring(29));
-		Assert.Equal(new[] { "True", "False", "True", "False" }, flags);
+		Assert.Equal(new[] { "True", "False", "True", "False", "True" }, flags);
 	}
 }
