@@ -1,4 +1,4 @@
-// The jobs of the five scripts, each played through the example start as a user types it. The
+// Tests of the five scripts, each played through the example start as a user types it. The
 // stand-ins share static state, so the tests run one at a time and each starts from a clean slate.
 using System;
 using System.IO;
@@ -8,9 +8,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
-	public JobTests()
+	public ScriptTests()
 	{
 		PlayerPrefs.DeleteAll();
 		Feature.COINS = true;
